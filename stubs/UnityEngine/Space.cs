@@ -17,12 +17,12 @@ namespace UnityEngine {
 		public static Quaternion identity = new Quaternion();
 	}
 
-	/// <summary>Only scale matrices are made, so only the diagonal is kept.</summary>
+	/// <summary>Only scale matrices are made, and the GUI reads only their x and y scale.</summary>
 	public struct Matrix4x4 {
-		public float m00, m11, m22;
+		public float m00, m11;
 
 		public static Matrix4x4 Scale (Vector3 v) {
-			return new Matrix4x4 { m00 = v.x, m11 = v.y, m22 = v.z };
+			return new Matrix4x4 { m00 = v.x, m11 = v.y };
 		}
 	}
 

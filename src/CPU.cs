@@ -107,10 +107,7 @@ public class CPU : MonoBehaviour {
 		
 		// The tag is the two coordinate digits joined, e.g. (4,5) gives "45"; this matches the
 		// tags set in field.Awake.
-		string tag = null;
-		tag = Boo.Lang.Runtime.RuntimeServices.op_Addition(tag, x.ToString());
-		tag = Boo.Lang.Runtime.RuntimeServices.op_Addition(tag, y.ToString());
-		return tag;
+		return x.ToString() + y.ToString();
 	}
 	public virtual void Main () {
 	}

@@ -16,16 +16,11 @@ public class field : MonoBehaviour {
 	/// </summary>
 	public virtual void Awake () {
 		
-		string node = null;
-		
-		node = this.gameObject.name;
-		String nodeTag = null;
-		nodeTag = Boo.Lang.Runtime.RuntimeServices.op_Addition(nodeTag, node[1].ToString());
-		nodeTag = Boo.Lang.Runtime.RuntimeServices.op_Addition(nodeTag, node[2].ToString());
+		string objectName = this.gameObject.name;
 
-		this.gameObject.tag = nodeTag;
-		fx = UnityScript.Lang.UnityBuiltins.parseInt(node[1].ToString());
-		fy = UnityScript.Lang.UnityBuiltins.parseInt(node[2].ToString());
+		this.gameObject.tag = objectName[1].ToString() + objectName[2].ToString();
+		fx = int.Parse(objectName[1].ToString());
+		fy = int.Parse(objectName[2].ToString());
 		gameScript = (game)GameObject.Find("Game").GetComponent("game");
 		cpuScript = (CPU)GameObject.Find("CPU").GetComponent("CPU");
 	}
@@ -567,20 +562,13 @@ public class field : MonoBehaviour {
 	public virtual void Change () {
 		
 		for(int i = 0; i < FL.length; i++) {
-			object tempField = null;
-			tempField = FL[i];
-			// FL holds untyped values, so each entry is coerced to a string before the tag lookup.
-			if(!(tempField is string)) tempField = Boo.Lang.Runtime.RuntimeServices.Coerce(tempField, typeof(string));
-			((field)GameObject.FindWithTag((string)tempField).GetComponent(typeof(field))).Set(game.turn);
+			((field)GameObject.FindWithTag((string)FL[i]).GetComponent(typeof(field))).Set(game.turn);
 		}
 	}
 	
 	public virtual string CreateTag (int x, int y) {
 		
-		string tag = null;
-		tag = Boo.Lang.Runtime.RuntimeServices.op_Addition(tag, x.ToString());
-		tag = Boo.Lang.Runtime.RuntimeServices.op_Addition(tag, y.ToString());
-		return tag;
+		return x.ToString() + y.ToString();
 	}
 
 	public virtual void Main () {

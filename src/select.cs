@@ -70,10 +70,7 @@ public class select : MonoBehaviour {
 	//Function to create tags
 	public virtual string CreateTag (int x, int y) {
 		
-		string tag = null;
-		tag = Boo.Lang.Runtime.RuntimeServices.op_Addition(tag, x.ToString());
-		tag = Boo.Lang.Runtime.RuntimeServices.op_Addition(tag, y.ToString());
-		return tag;
+		return x.ToString() + y.ToString();
 	}
 
 	/// <summary>

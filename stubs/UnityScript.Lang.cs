@@ -1,5 +1,5 @@
-// Stand-in for the UnityScript runtime types that the converted scripts call; the real ones ship
-// only with the Unity engine.
+// Stand-in for the UnityScript runtime's untyped array, which the converted scripts use; the real
+// one ships only with the Unity engine.
 using System.Collections.Generic;
 
 namespace UnityScript.Lang {
@@ -24,12 +24,6 @@ namespace UnityScript.Lang {
 			both.items.AddRange(items);
 			both.items.AddRange(other.items);
 			return both;
-		}
-	}
-
-	public static class UnityBuiltins {
-		public static int parseInt (string value) {
-			return int.Parse(value);
 		}
 	}
 }

@@ -25,10 +25,9 @@ public class CPU : MonoBehaviour {
 				if (counter >= delayTime) {
 					counter = 0;
 					isSelect = true;
-					string moveTag = null;
 					// Passing P1 means P1 discs are the ones to be flipped, because game.turn is
 					// already P2.
-					moveTag = EvaluateFields((int)Player.P1);
+					string moveTag = EvaluateFields((int)Player.P1);
 					// "00" means no square scored above zero, so the CPU has no legal move.
 					if (moveTag != "00")
 						((field)GameObject.FindWithTag(moveTag).GetComponent(typeof(field))).Click();
@@ -36,7 +35,7 @@ public class CPU : MonoBehaviour {
 						game.noMoreMoves = true;
 				}
 				else
-					counter += 1 * Time.deltaTime;
+					counter += Time.deltaTime;
 			}
 		}
 	}
@@ -49,7 +48,6 @@ public class CPU : MonoBehaviour {
 		String moveTag = null;
 		int fieldPoint = 0, greatestPoints = 0, favoredX = 0, favoredY = 0;
 		field fieldScript = null;
-		string favoredTag = null;
 		
 		for(int x = 1; x < 9; x++) {	
 			for(int y = 1; y < 9; y++) {
@@ -80,8 +78,7 @@ public class CPU : MonoBehaviour {
 			}
 		}
 		// If nothing scored above zero, favoredX and favoredY stay 0 and the tag is "00".
-		favoredTag = CreateTag(favoredX,favoredY);
-		return favoredTag ;
+		return CreateTag(favoredX,favoredY);
 	}
 	
 	//Function to evaluate if the field is favored

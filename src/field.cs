@@ -42,11 +42,9 @@ public class field : MonoBehaviour {
 	public virtual void Set (int playerNo, bool display) {
 	
 		game.f[fx, fy] = playerNo;
-		if(display == true) {
-			piece pieceScript = null;
-			GameObject spawnPiece = null;
-			spawnPiece = (GameObject)Instantiate(gameScript.piecePrefab,this.transform.position,Quaternion.identity);
-			pieceScript = (piece)spawnPiece.GetComponent("piece");
+		if(display) {
+			GameObject spawnPiece = (GameObject)Instantiate(gameScript.piecePrefab,this.transform.position,Quaternion.identity);
+			piece pieceScript = (piece)spawnPiece.GetComponent("piece");
 			pieceScript.px = fx;
 			pieceScript.py = fy;
 		}
@@ -62,10 +60,8 @@ public class field : MonoBehaviour {
 
 	public virtual void CreatePiece () {
 		if(game.f[fx,fy] == 0) {
-			piece pieceScript = null;
-			GameObject spawnPiece = null;
-			spawnPiece = (GameObject)Instantiate(gameScript.piecePrefab,this.transform.position,Quaternion.identity);
-			pieceScript = (piece)spawnPiece.GetComponent("piece");
+			GameObject spawnPiece = (GameObject)Instantiate(gameScript.piecePrefab,this.transform.position,Quaternion.identity);
+			piece pieceScript = (piece)spawnPiece.GetComponent("piece");
 			gameScript.PlayClip(gameScript.placeSound);
 			pieceScript.px = fx;
 			pieceScript.py = fy;
@@ -76,7 +72,7 @@ public class field : MonoBehaviour {
 	}
 
 	public virtual void ChangePlayer () {
-		String move = null;
+		string move;
 		
 		// The turn is switched first because the Find searches treat game.turn as the mover;
 		// evaluating the other colour checks whether the new mover can play.
@@ -136,7 +132,6 @@ public class field : MonoBehaviour {
 	/// this field as a side effect.
 	/// </summary>
 	public virtual int CPUEvaluate (int a) {
-		int length;
 		FL = new UnityScript.Lang.Array();
 		FindRight(a);
 		FindLeft(a);
@@ -146,8 +141,7 @@ public class field : MonoBehaviour {
 		FindUpRight(a);
 		FindDownLeft(a);
 		FindDownRight(a);
-		length = FL.length; //to count the length of the array
-		return length;
+		return FL.length;
 	}
 
 	public virtual void FindMoves (int a) {

@@ -102,28 +102,12 @@ public class game : MonoBehaviour {
 	}
 
 	public virtual void BoardSetup () {
-		GameObject spawnP2 = null;
-		field spawnP2Script = null;
-		GameObject spawnP1 = null;
-		field spawnP1Script = null;
-		
 		// The four centre squares start in a diagonal pattern, with P2 on 44 and 55 and P1 on 45
 		// and 54.
-		spawnP2 = GameObject.FindWithTag("44");
-		spawnP2Script = (field)spawnP2.GetComponent(typeof(field));
-		spawnP2Script.Set((int)Player.P2,true);
-		
-		spawnP2 = GameObject.FindWithTag("45");
-		spawnP2Script = (field)spawnP2.GetComponent(typeof(field));
-		spawnP2Script.Set((int)Player.P1,true);
-		
-		spawnP1 = GameObject.FindWithTag("54");
-		spawnP1Script = (field)spawnP1.GetComponent(typeof(field));
-		spawnP1Script.Set((int)Player.P1,true);
-		
-		spawnP1 = GameObject.FindWithTag("55");
-		spawnP1Script = (field)spawnP1.GetComponent(typeof(field));
-		spawnP1Script.Set((int)Player.P2,true);
+		((field)GameObject.FindWithTag("44").GetComponent(typeof(field))).Set((int)Player.P2,true);
+		((field)GameObject.FindWithTag("45").GetComponent(typeof(field))).Set((int)Player.P1,true);
+		((field)GameObject.FindWithTag("54").GetComponent(typeof(field))).Set((int)Player.P1,true);
+		((field)GameObject.FindWithTag("55").GetComponent(typeof(field))).Set((int)Player.P2,true);
 	}
 
 	public virtual void CheckForWinner () {

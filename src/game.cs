@@ -185,16 +185,15 @@ public class game : MonoBehaviour {
 					}
 			}
 			
-			// The cases match Win: 1 is P1, 2 is P2, 3 is a draw; 0 means the game is still
-			// running.
+			// winner stays 0 while the game is still running.
 			switch (winner) {
-				case 1:
+				case (int)Win.P1:
 					GUI.Label(new Rect(20,80,124,37), string.Empty, "p1winner");
 					break;
-				case 2:
+				case (int)Win.P2:
 					GUI.Label(new Rect(654,80,124,37), string.Empty, "p2winner");
 					break;	
-				case 3:
+				case (int)Win.draw:
 					GUI.Label(new Rect(360,17,87,37), string.Empty, "draw");
 					break;
 			}

@@ -44,7 +44,7 @@ public class select : MonoBehaviour {
 				
 				// The cursor is drawn only on P2's turn; otherwise it is parked out of view at y
 				// -5.
-				if(game.turn == 2)
+				if(game.turn == (int)Player.P2)
 					SetSelectPosition();
 				else
 					transform.position = new Vector3 (0,-5,0);

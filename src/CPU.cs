@@ -106,6 +106,4 @@ public class CPU : MonoBehaviour {
 		// tags set in field.Awake.
 		return x.ToString() + y.ToString();
 	}
-	public virtual void Main () {
-	}
 }

@@ -564,7 +564,4 @@ public class field : MonoBehaviour {
 		
 		return x.ToString() + y.ToString();
 	}
-
-	public virtual void Main () {
-	}
 }

@@ -203,7 +203,4 @@ public class game : MonoBehaviour {
 	public virtual void PlayClip (AudioClip a) {
 		this.audio.PlayOneShot(a);
 	}
-
-	public virtual void Main () {
-	}
 }

@@ -17,7 +17,4 @@ public class piece : MonoBehaviour {
 		else if(currentPlayer == (int)Player.P2)
 			this.renderer.material = p2Material;
 	}
-
-	public virtual void Main () {
-	}
 }

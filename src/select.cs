@@ -84,7 +84,4 @@ public class select : MonoBehaviour {
 		
 		((field)GameObject.FindWithTag(fieldTag).GetComponent(typeof(field))).Click();
 	}
-
-	public virtual void Main () {
-	}
 }

@@ -41,7 +41,7 @@ public class CPU : MonoBehaviour {
 	}
 	
 	//Function to  evaluate all the possible fields for the CPU
-	public virtual string EvaluateFields (int a) { 	
+	public virtual string EvaluateFields (int playerNo) { 	
 		
 		// The board is 9x9 so it can be indexed 1..8 directly; index 0 is never scored.
 		fieldValue = new int[9,9]; 
@@ -54,7 +54,7 @@ public class CPU : MonoBehaviour {
 				if(game.f[x,y] == 0) {
 					moveTag = CreateTag(x,y);
 					fieldScript = (field)GameObject.FindWithTag(moveTag).GetComponent("field");
-					fieldPoint = fieldScript.CPUEvaluate(a);
+					fieldPoint = fieldScript.CPUEvaluate(playerNo);
 					// If opponentScore is zero, every square scores zero and the CPU treats the
 					// board as having no moves.
 					fieldPoint *= opponentScore;

@@ -84,8 +84,8 @@ public class game : MonoBehaviour {
 		// Old pieces are destroyed immediately, so they are gone before BoardSetup spawns the new
 		// ones.
 		piece[] piecelist = (piece[])UnityEngine.Object.FindObjectsOfType(typeof(piece));
-		foreach (piece pieces in piecelist) {
-			UnityEngine.Object.DestroyImmediate(pieces.gameObject);
+		foreach (piece oldPiece in piecelist) {
+			UnityEngine.Object.DestroyImmediate(oldPiece.gameObject);
 		}
 		// The board must be cleared before BoardSetup writes the four starting discs.
 		f = new int[9,9]; 
@@ -200,7 +200,7 @@ public class game : MonoBehaviour {
 		}
 	}
 
-	public virtual void PlayClip (AudioClip a) {
-		this.audio.PlayOneShot(a);
+	public virtual void PlayClip (AudioClip clip) {
+		this.audio.PlayOneShot(clip);
 	}
 }

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The jobs of the game, through the example's scene, frames and screen.</summary>
+/// <summary>The game as a player plays it, through the example's scene, frames and screen.</summary>
 public class GameTests : Scene {
 	const string OnePlayer = "click 300 350", TwoPlayers = "click 400 430", Arrow = "click 50 280";
 

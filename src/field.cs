@@ -18,7 +18,7 @@ public class field : MonoBehaviour {
 		
 		string objectName = this.gameObject.name;
 
-		this.gameObject.tag = objectName[1].ToString() + objectName[2].ToString();
+		this.gameObject.tag = objectName.Substring(1, 2);
 		fx = int.Parse(objectName[1].ToString());
 		fy = int.Parse(objectName[2].ToString());
 		gameScript = (game)GameObject.Find("Game").GetComponent("game");
